@@ -101,6 +101,7 @@ public class GamePlayManager : MonoBehaviour
         // The camera follows whichever bus was just turned on; this must come after the bus is
         // placed or the camera starts at the wrong spot.
         FindObjectOfType<RCC_Camera>().playerCar = Buses[GameManager.instance.selectedBus + 1].transform;   // Selected Bus For Player's Bus
+        ChangeCam();                                                      // Camera Distance And Height For This Bus
 
         admob.Admob.Instance().loadInterstitial();    // For Ads
         // The banner is removed and shown again under the same name each time its size or position
