@@ -197,11 +197,7 @@ namespace UnityEngine
             Degrees(MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
             Degrees(MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
 
-        static float Degrees(float radians)
-        {
-            var d = radians * Mathf.Rad2Deg % 360;
-            return d < 0 ? d + 360 : d;
-        }
+        static float Degrees(float radians) => (radians * Mathf.Rad2Deg % 360 + 360) % 360;
     }
 
     public static class Mathf
