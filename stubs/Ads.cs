@@ -130,8 +130,8 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             var ready = IsReady();
-            AdFill.Show("Unity Ads", placementId, ref ready);
-            options?.resultCallback?.Invoke(IsReady() ? result : ShowResult.Failed);
+            var shown = AdFill.Show("Unity Ads", placementId, ref ready);
+            options?.resultCallback?.Invoke(shown ? result : ShowResult.Failed);
         }
     }
 }
