@@ -137,6 +137,7 @@ public class MoveBus : MonoBehaviour {
             rb1.isKinematic = false;
             rb2.isKinematic = false;
             rb3.isKinematic = false;
+            CancelInvoke("StopBus");
             Invoke("StopBus", 4f);
 
             CheckBusStatus(busIndex);
@@ -194,6 +195,7 @@ public class MoveBus : MonoBehaviour {
             rb3.isKinematic = false;
 
             CheckBusStatus(busIndex);
+            CancelInvoke("StopBus");
             Invoke("StopBus", 4f);
         }
     }

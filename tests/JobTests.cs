@@ -127,6 +127,14 @@ public class JobTests
         Play.Run("call MoveBus.MoveBackBus", "wait 0.1");
         Assert.Equal(0, garage.busIndex);
         Assert.True(garage.lockPopAnimator.GetBool("Hide Lock") && garage.selectBtnAnimator.GetBool("Show Button"));
+        // A bus that arrives early and a quick new press: the earlier roll's brake must not stop the new roll.
+        Play.Load("Bus Selection");
+        garage = Object.FindObjectOfType<MoveBus>();
+        Play.Run("call MoveBus.MoveBus2", "wait 1", "enter Garage \"Bus 2\"", "call MoveBus.MoveBus2", "wait 3.5");
+        Assert.True(garage.move.GetComponent<RCC_UIController>().pressing);
+        Assert.False(garage.handBrake.GetComponent<RCC_UIController>().pressing);
+        Play.Run("wait 0.6");
+        Assert.True(garage.handBrake.GetComponent<RCC_UIController>().pressing);
     }
 
     [Fact]
