@@ -204,11 +204,11 @@ public class GamePlayManager : MonoBehaviour
         // LevelManager reads back.
         PlayerPrefs.SetInt("Level" + (GameManager.instance.levelToLoad + 1), 1);          // Unlocking The Levels
 
-        int unlockedCash = PlayerPrefs.GetInt("Cash");                 // Cash 
+        int currentCash = PlayerPrefs.GetInt("Cash");                 // Cash 
 
         // Each completion adds a flat 500 to the saved total; 1200 becomes 1700.
-        unlockedCash += 500;                                         // Adding Cash
-        PlayerPrefs.SetInt("Cash", unlockedCash);                   // Settings Cash
+        currentCash += 500;                                         // Adding Cash
+        PlayerPrefs.SetInt("Cash", currentCash);                   // Settings Cash
 
         NavigationGamePlay.instance.SirenSound.Stop();              // Stopping Siren
 
